@@ -1,4 +1,3 @@
-using taldario.PDFCreator.Setup.GUI.Depracated;
 using taldario.PDFCreator.UsageStatistics.Enum;
 using System.ComponentModel;
 

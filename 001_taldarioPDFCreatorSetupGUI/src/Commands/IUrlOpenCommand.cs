@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.GUI.Commands
+{
+    public interface IUrlOpenCommand
+    {
+        void Execute(string url);
+    }
+}

@@ -1,0 +1,6 @@
+namespace taldario.PDFCreator.Setup.GUI.Helper
+{
+    public interface IRuntimeFileLocationProvider
+    {
+    }
+}

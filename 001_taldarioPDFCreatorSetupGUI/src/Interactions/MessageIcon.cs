@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.GUI.Interactions
+{
+    public enum MessageIcon
+    {
+        Error
+    }
+}

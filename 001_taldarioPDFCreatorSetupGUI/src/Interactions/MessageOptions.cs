@@ -1,0 +1,8 @@
+namespace taldario.PDFCreator.Setup.GUI.Interactions
+{
+    public enum MessageOptions
+    {
+        YesNo,
+        MoreInfoCancel
+    }
+}
