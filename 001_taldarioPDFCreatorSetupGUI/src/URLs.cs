@@ -32,5 +32,6 @@ namespace taldario.PDFCreator.Setup.GUI
         public const string UsageStatisticsEndpointUrl = "https://stats.vendor.example/event/api/v1/single/";
         public const string PDFCreatorOnline = "https://links.vendor.example/pdfcreator/setup/pdfcreator-online";
         public const string TerminalServerInfoUrl = @"https://links.vendor.example/pdfcreator/setup/terminal-server-info";
+        public const string PdfArchitectDownloadUrl = "https://links.vendor.example/pdfcreator/setup/pdf-architect-download";
     }
 }
