@@ -24,7 +24,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         private IFile _file;
         private int _progress;
         private Installer.PdfArchitectDownloadProperties _pdfArchitectDownloadProperties;
-        private SystemInterface.Microsoft.Win32.IRegistry _registry;
+        private IRegistry _registry;
 
         private string MsiDisplayName { get; }
         private string ProgramExeName { get; }
@@ -67,8 +67,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         private string GetTempSetupFilename()
         {
             // Download fixed setup file name
-            var tempSetupFilename = "pdfArchitect.exe";
-            return _path.Combine(_path.GetTempPath(), tempSetupFilename);
+            return _path.Combine(_path.GetTempPath(), "pdfArchitect.exe");
         }
 
         public async Task<string> Download(IReadOnlyDictionary<string, string> webtoolsParameters)
@@ -191,9 +190,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
 
         private string GetSubKey()
         {
-            var assumedDisplayName = MsiDisplayName;
-            var regKey = @"SOFTWARE\" + assumedDisplayName + @"\Links";
-            return regKey;
+            return @"SOFTWARE\" + MsiDisplayName + @"\Links";
         }
 
         private void SetPDFArchitectAdditionalRegParams(string pdfArchitectAdditionalRegParams)
@@ -217,7 +214,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
                 if (installPath != null)
                     return installPath;
             }
-            catch (System.IO.IOException)
+            catch (IOException)
             { }
 
             return null;
